@@ -1347,20 +1347,20 @@ namespace MiriZo
             {
                 for (int j = 0; j < matchLineList.Count; j++)
                 {
-                    if (moveLineList[i].startPoint.X == moveLineList[i].endPoint.X && matchLineList[i].startPoint.X == matchLineList[i].endPoint.X
-                        && moveLineList[i].startPoint.X == matchLineList[i].startPoint.X)//纵线
+                    if (moveLineList[i].startPoint.X == moveLineList[i].endPoint.X && matchLineList[j].startPoint.X == matchLineList[j].endPoint.X
+                        && moveLineList[i].startPoint.X == matchLineList[j].startPoint.X)//纵线
                     {
-                        if ((moveLineList[i].startPoint.Y > matchLineList[i].startPoint.Y && moveLineList[i].startPoint.Y < matchLineList[i].endPoint.Y)
-                            || (moveLineList[i].endPoint.Y > matchLineList[i].startPoint.Y && moveLineList[i].endPoint.Y < matchLineList[i].endPoint.Y))
+                        if ((moveLineList[i].startPoint.Y > matchLineList[j].startPoint.Y && moveLineList[i].startPoint.Y < matchLineList[j].endPoint.Y)
+                            || (moveLineList[i].endPoint.Y > matchLineList[j].startPoint.Y && moveLineList[i].endPoint.Y < matchLineList[j].endPoint.Y))
                         {
                             return true;
                         }
                     }
-                    if (moveLineList[i].startPoint.Y == moveLineList[i].endPoint.Y && matchLineList[i].startPoint.Y == matchLineList[i].endPoint.Y
-                        && moveLineList[i].startPoint.Y == matchLineList[i].startPoint.Y) //横线
+                    if (moveLineList[i].startPoint.Y == moveLineList[i].endPoint.Y && matchLineList[j].startPoint.Y == matchLineList[j].endPoint.Y
+                        && moveLineList[i].startPoint.Y == matchLineList[j].startPoint.Y) //横线
                     {
-                        if ((moveLineList[i].startPoint.X > matchLineList[i].startPoint.X && moveLineList[i].startPoint.X < matchLineList[i].endPoint.X)
-                            || (moveLineList[i].endPoint.X > matchLineList[i].startPoint.X && moveLineList[i].endPoint.X < matchLineList[i].endPoint.X))
+                        if ((moveLineList[i].startPoint.X > matchLineList[j].startPoint.X && moveLineList[i].startPoint.X < matchLineList[j].endPoint.X)
+                            || (moveLineList[i].endPoint.X > matchLineList[j].startPoint.X && moveLineList[i].endPoint.X < matchLineList[j].endPoint.X))
                         {
                             return true;
                         }
@@ -1946,6 +1946,29 @@ namespace MiriZo
             pb_draw.Refresh();
         }
 
+        /// <summary>
+        /// 从大画步外拖进来的纸样进入画布
+        /// </summary>
+        private void pb_draw_DragEnter(object sender, DragEventArgs e)
+        {
+            if (DragOutSize != null)
+                e.Effect = DragDropEffects.Move;
+        }
+
+        /// <summary>
+        /// 从大画步外拖进来的纸样在放开的位置放下
+        /// </summary>
+        private void pb_draw_DragDrop(object sender, DragEventArgs e)
+        {
+            Point point = pb_draw.PointToClient(new Point(e.X, e.Y));
+            TypeChenPin dropObj = DragOutSize.Clone();
+            dropObj.X = point.X;
+            dropObj.Y = point.Y;
+            GetObjFromList(dropObj);
+            DoMoveObjPutDown();
+            DragOutSize = null;
+        }
+
         private void 移出ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (listIndex != -1)
@@ -2372,6 +2395,9 @@ namespace MiriZo
             this.pb_draw.Size = new System.Drawing.Size(271, 207);
             this.pb_draw.TabIndex = 1;
             this.pb_draw.TabStop = false;
+            this.pb_draw.AllowDrop = true;
+            this.pb_draw.DragDrop += new System.Windows.Forms.DragEventHandler(this.pb_draw_DragDrop);
+            this.pb_draw.DragEnter += new System.Windows.Forms.DragEventHandler(this.pb_draw_DragEnter);
             this.pb_draw.Paint += new System.Windows.Forms.PaintEventHandler(this.pb_draw_Paint);
             this.pb_draw.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pb_draw_MouseClick);
             this.pb_draw.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pb_draw_MouseDown);

@@ -15,8 +15,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Windows.Forms;
-using LANRAREL_Business;
-using LANRAREL_Model;
+using CYT_Business;
+using CYT_Model;
 
 namespace MiriZo
 {
