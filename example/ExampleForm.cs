@@ -61,9 +61,8 @@ namespace MiriZo.Example
             mn.m = 2;
             mn.n = 2;
             mn.mn = 4;
-            mn.fristImage = mn.picimage;
             for (int i = 0; i < 4; i++)
-                mn.mnList.Add(new TypeChenPin() { X = i % 2 * 64, Y = i / 2 * 44, Width = 60, Height = 40 });
+                mn.mnList.Add(new TypeChenPin() { X = i % 2 * 64, Y = i / 2 * 44, Width = 60, Height = 40, fristImage = mn.picimage });
             orderList.Items.Add(mn);
             var puted = NewOrder(20260701005, 70, 50, Color.Gray, false);
             puted.isPuted = true;
