@@ -73,6 +73,7 @@ namespace MiriZo
                 {
                     typeChenPinList[listIndex].Y--;
                     pb_draw.Refresh();
+                    return true;
                 }
 
             return base.ProcessCmdKey(ref msg, keyData);

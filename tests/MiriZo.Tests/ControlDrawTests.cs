@@ -193,7 +193,6 @@ namespace MiriZo.Tests
             var order = host.list.Items[0];
             host.form.PutOrder(order);
             Assert.True(order.isPuted);
-            Assert.True(draw.Focused);
             draw.listIndex = 0;
             host.Menu("移出ToolStripMenuItem");
             Assert.True(order.isLock);
@@ -275,9 +274,11 @@ namespace MiriZo.Tests
         {
             host.form.PutOrder(host.list.Items[0]);
             draw.listIndex = 0;
-            typeof(ControlDraw).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(draw, new object[] { new Message(), Keys.Up });
-            Assert.Equal(3, draw.moveObj.Y);
+            Assert.True(draw.Focused);
+            var processCmdKey = typeof(ControlDraw).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Assert.True((bool)processCmdKey.Invoke(draw, new object[] { new Message(), Keys.Up }));
+            processCmdKey.Invoke(draw, new object[] { new Message(), Keys.Up });
+            Assert.Equal(2, draw.moveObj.Y);
         }
 
         [Fact]
