@@ -53,8 +53,8 @@ namespace MiriZo.Example
             var beis = NewOrder(20260701003, 100, 60, Color.SeaGreen, true);
             beis.beis = 2;
             beis.isblockPack = true;
-            beis.coalitionList.Add(new TypeChenPin() { Width = 50, Height = 60 });
-            beis.coalitionList.Add(new TypeChenPin() { X = 50, Width = 50, Height = 60 });
+            beis.coalitionList.Add(new TypeChenPin() { Oid = beis.Oid, isBie = beis.isBie, Width = 50, Height = 60, picimage = new Bitmap(beis.picimage, 50, 60) });
+            beis.coalitionList.Add(new TypeChenPin() { Oid = beis.Oid, isBie = beis.isBie, X = 50, Width = 50, Height = 60, picimage = new Bitmap(beis.picimage, 50, 60) });
             beis.beisCutLine.Add(new CutLine() { startPoint = new CPoint() { X = 50, Y = 0 }, endPoint = new CPoint() { X = 50, Y = 60 } });
             orderList.Items.Add(beis);
             var mn = NewOrder(20260701004, 124, 84, Color.DarkOrange, false);
@@ -62,7 +62,7 @@ namespace MiriZo.Example
             mn.n = 2;
             mn.mn = 4;
             for (int i = 0; i < 4; i++)
-                mn.mnList.Add(new TypeChenPin() { X = i % 2 * 64, Y = i / 2 * 44, Width = 60, Height = 40, fristImage = mn.picimage });
+                mn.mnList.Add(new TypeChenPin() { Oid = mn.Oid, isBie = mn.isBie, X = i % 2 * 64, Y = i / 2 * 44, Width = 60, Height = 40, fristImage = mn.picimage });
             orderList.Items.Add(mn);
             var puted = NewOrder(20260701005, 70, 50, Color.Gray, false);
             puted.isPuted = true;

@@ -24,14 +24,6 @@ namespace MiriZo.Tests
             return Host.Piece(oid, x, y, width, height);
         }
 
-        private static Bitmap Picture(int width, int height, Color color)
-        {
-            var image = new Bitmap(width, height);
-            using (var g = Graphics.FromImage(image))
-                g.Clear(color);
-            return image;
-        }
-
         [Fact]
         public void OpenGivesTheDragAreaTheSheetSizeHandlesAndSizeLabel()
         {
@@ -205,28 +197,16 @@ namespace MiriZo.Tests
         [Fact]
         public void SplitUndoesTheTurnAndNumbersMnCopies()
         {
-            var joined = Piece(7, 4, 4, 100, 60);
-            joined.beis = 2;
-            joined.coalitionList.Add(Piece(7, 0, 0, 50, 60));
-            joined.coalitionList.Add(Piece(7, 50, 0, 50, 60));
-            host.Put(joined);
+            host.form.PutOrder(host.list.Items[2]);
             draw.listIndex = 0;
             host.Menu("右旋转90ToolStripMenuItem");
             Assert.Equal("打散完成", host.Menu("mnuExtend"));
             Assert.Equal(new[] { "4,4,50,60,1", "54,4,50,60,2" }, draw.typeChenPinList.Select(p => p.X + "," + p.Y + "," + p.Width + "," + p.Height + "," + p.ExtendId));
-            Assert.All(draw.typeChenPinList, p => Assert.True(p.isExtend && p.beis == 1));
+            Assert.All(draw.typeChenPinList, p => Assert.True(p.isExtend && p.beis == 1 && p.isBie && p.picimage != null));
 
             draw.Refreash1();
-            var mn = Piece(8, 4, 4, 124, 84);
-            mn.m = 2;
-            mn.n = 2;
-            mn.mn = 4;
-            for (int i = 0; i < 4; i++)
-            {
-                mn.mnList.Add(Piece(8, i % 2 * 64, i / 2 * 44, 60, 40));
-                mn.mnList[i].fristImage = Picture(60, 40, Color.Blue);
-            }
-            host.Put(mn);
+            var mn = host.list.Items[3];
+            host.form.PutOrder(mn);
             draw.listIndex = 0;
             host.Menu("mnuExtend");
             Assert.Equal(new[] { "4,4,0", "68,4,1", "4,48,2", "68,48,3" }, draw.typeChenPinList.Select(p => p.X + "," + p.Y + "," + p.tmpMn));
@@ -236,8 +216,10 @@ namespace MiriZo.Tests
                 Assert.Equal(new Size(60, 40), picture.Size);
                 Assert.Contains(Enumerable.Range(0, 400), k => picture.GetPixel(k % 20, k / 20).ToArgb() == Color.Red.ToArgb());
             }
-            draw.RemoveListObj(draw.typeChenPinList[2]);
+            draw.listIndex = 2;
+            host.Menu("取消ToolStripMenuItem");
             Assert.Empty(draw.typeChenPinList);
+            Assert.False(mn.isPuted);
         }
 
         [Fact]
