@@ -27,7 +27,7 @@ namespace MiriZo
         /// <summary>
         /// 导航线的集合
         /// </summary>
-        public IList<CutLine> guideLine;
+        public IList<CutLine> guideLine = new List<CutLine>();
 
         private const int bei = 1;
 
@@ -234,6 +234,7 @@ namespace MiriZo
         public void Refreash1()
         {
             typeChenPinList = new List<TypeChenPin>();
+            listIndex = -1;
             cutlineWidth = MaxWidth;
             cutLinetHeight = MaxHeight;
             NewW = cutlineWidth;
@@ -301,6 +302,7 @@ namespace MiriZo
             //画原始图
             for (int i = 0; i < typeChenPinList.Count; i++)
             {
+                donepen.Dispose();
                 if (typeChenPinList[i].单刀)
                 {
                     donepen = new Pen(Color.Red);
@@ -320,67 +322,67 @@ namespace MiriZo
                     {
                         e.Graphics.DrawLine(donepen, cutLines[j].startPoint.X, cutLines[j].startPoint.Y, cutLines[j].endPoint.X, cutLines[j].endPoint.Y);
                         insideCutLine.Add(cutLines[j]);
-                        // This branch is for pieces made up of more than one 贝.
-                        if (typeChenPinList[i].beis != bei)  //纸样有连贝
+                    }
+                    // This branch is for pieces made up of more than one 贝.
+                    if (typeChenPinList[i].beis != bei)  //纸样有连贝
+                    {
+                        if (typeChenPinList[i].mn != bei && typeChenPinList[i].isblockPack && typeChenPinList[i].mnCutLine != null && typeChenPinList[i].mnCutLine.Count > 0)//将一块的纸样打散，画出四角位线   过去已经存在的小刀 根据螺杆绘制出 边款线
                         {
-                            if (typeChenPinList[i].mn != bei && typeChenPinList[i].isblockPack && typeChenPinList[i].mnCutLine != null && typeChenPinList[i].mnCutLine.Count > 0)//将一块的纸样打散，画出四角位线   过去已经存在的小刀 根据螺杆绘制出 边款线
+                            for (int k = 0; k < typeChenPinList[i].mnCutLine.Count; k++)
                             {
-                                for (int k = 0; k < typeChenPinList[i].mnCutLine.Count; k++)
+                                CutLine tmpLine = typeChenPinList[i].mnCutLine[k];
+                                // Stored lines are relative to the piece, so they are moved by
+                                // the piece's X and Y before they are collected.
+                                CutLine line = new CutLine()
                                 {
-                                    CutLine tmpLine = typeChenPinList[i].mnCutLine[k];
-                                    // Stored lines are relative to the piece, so they are moved by
-                                    // the piece's X and Y before they are collected.
-                                    CutLine line = new CutLine()
-                                    {
-                                        startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
-                                        endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
-                                    };
-                                    insideCutLine.Add(line);
-                                }
+                                    startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
+                                    endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
+                                };
+                                insideCutLine.Add(line);
                             }
-                            IList<TypeChenPin> typeChenPins = typeChenPinList[i].coalitionList;     //将一条连扳打散成连片 然后把连片的纸样一块块的打散无连扳
-                            for (int p = 0; p < typeChenPins.Count; p++)
+                        }
+                        IList<TypeChenPin> typeChenPins = typeChenPinList[i].coalitionList;     //将一条连扳打散成连片 然后把连片的纸样一块块的打散无连扳
+                        for (int p = 0; p < typeChenPins.Count; p++)
+                        {
+                            // The child is cloned so that adding the parent offset does not
+                            // change the stored child.
+                            var typeChenPin = typeChenPins[p].Clone();
+                            if (typeChenPin.mn > 1 && typeChenPin.isblockPack)
                             {
-                                // The child is cloned so that adding the parent offset does not
-                                // change the stored child.
-                                var typeChenPin = typeChenPins[p].Clone();
-                                if (typeChenPin.mn > 1 && typeChenPin.isblockPack)
+                                typeChenPin.X = typeChenPinList[i].X + typeChenPin.X;
+                                typeChenPin.Y = typeChenPinList[i].Y + typeChenPin.Y;
+                                IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin); //一块一块的打散纸样
+                                for (int k = 0; k < cutLine.Count; k++)
                                 {
-                                    typeChenPin.X = typeChenPinList[i].X + typeChenPin.X;
-                                    typeChenPin.Y = typeChenPinList[i].Y + typeChenPin.Y;
-                                    IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin); //一块一块的打散纸样
-                                    for (int k = 0; k < cutLine.Count; k++)
-                                    {
-                                        insideCutLine.Add(cutLine[k]);
-                                        e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
-                                    }
-                                }
-                            }
-
-                            var tmpCutLine = typeChenPinList[i].beisCutLine;
-                            if (tmpCutLine != null && typeChenPinList[i].isblockPack && tmpCutLine.Count > 0)   //已经连贝后画出边款连线
-                            {
-                                for (int k = 0; k < tmpCutLine.Count; k++)
-                                {
-                                    CutLine tmpLine = tmpCutLine[k];
-                                    CutLine line = new CutLine()
-                                    {
-                                        startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
-                                        endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
-                                    };
-                                    insideCutLine.Add(line);
+                                    insideCutLine.Add(cutLine[k]);
+                                    e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
                                 }
                             }
                         }
-                        else if (typeChenPinList[i].mn > 1 && typeChenPinList[i].isblockPack)   //纸样份数大于1 打散连片
+
+                        var tmpCutLine = typeChenPinList[i].beisCutLine;
+                        if (tmpCutLine != null && typeChenPinList[i].isblockPack && tmpCutLine.Count > 0)   //已经连贝后画出边款连线
                         {
-                            var typeChenPin = typeChenPinList[i];
-                            IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin);
-                            for (int k = 0; k < cutLine.Count; k++)
+                            for (int k = 0; k < tmpCutLine.Count; k++)
                             {
-                                insideCutLine.Add(cutLine[k]);
-                                e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
+                                CutLine tmpLine = tmpCutLine[k];
+                                CutLine line = new CutLine()
+                                {
+                                    startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
+                                    endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
+                                };
+                                insideCutLine.Add(line);
                             }
+                        }
+                    }
+                    else if (typeChenPinList[i].mn > 1 && typeChenPinList[i].isblockPack)   //纸样份数大于1 打散连片
+                    {
+                        var typeChenPin = typeChenPinList[i];
+                        IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin);
+                        for (int k = 0; k < cutLine.Count; k++)
+                        {
+                            insideCutLine.Add(cutLine[k]);
+                            e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
                         }
                     }
                 }
@@ -391,63 +393,63 @@ namespace MiriZo
                     {
                         e.Graphics.DrawLine(donepen, cutLines[j].startPoint.X, cutLines[j].startPoint.Y, cutLines[j].endPoint.X, cutLines[j].endPoint.Y);
                         insideCutLine.Add(cutLines[j]);
-                        if (typeChenPinList[i].beis != bei)
+                    }
+                    if (typeChenPinList[i].beis != bei)
+                    {
+                        if (typeChenPinList[i].mn != bei && typeChenPinList[i].isblockPack && typeChenPinList[i].mnCutLine != null && typeChenPinList[i].mnCutLine.Count > 0)
                         {
-                            if (typeChenPinList[i].mn != bei && typeChenPinList[i].isblockPack && typeChenPinList[i].mnCutLine != null && typeChenPinList[i].mnCutLine.Count > 0)
-                            {
 
-                                for (int k = 0; k < typeChenPinList[i].mnCutLine.Count; k++)
-                                {
-                                    CutLine tmpLine = typeChenPinList[i].mnCutLine[k];
-                                    CutLine line = new CutLine()
-                                    {
-                                        startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
-                                        endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
-                                    };
-                                    insideCutLine.Add(line);
-                                }
-                            }
-                            IList<TypeChenPin> typeChenPins = typeChenPinList[i].coalitionList;
-                            for (int p = 0; p < typeChenPins.Count; p++)
+                            for (int k = 0; k < typeChenPinList[i].mnCutLine.Count; k++)
                             {
-                                var typeChenPin = typeChenPins[p].Clone();
-                                if (typeChenPin.mn > 1 && typeChenPin.isblockPack)
+                                CutLine tmpLine = typeChenPinList[i].mnCutLine[k];
+                                CutLine line = new CutLine()
                                 {
-                                    typeChenPin.X = typeChenPinList[i].X + typeChenPin.X;
-                                    typeChenPin.Y = typeChenPinList[i].Y + typeChenPin.Y;
-                                    IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin);
-                                    for (int k = 0; k < cutLine.Count; k++)
-                                    {
-                                        insideCutLine.Add(cutLine[k]);
-                                        e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
-                                    }
-                                }
+                                    startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
+                                    endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
+                                };
+                                insideCutLine.Add(line);
                             }
-
-                            var tmpCutLine = typeChenPinList[i].beisCutLine;
-                            if (tmpCutLine != null && tmpCutLine.Count > 0)
+                        }
+                        IList<TypeChenPin> typeChenPins = typeChenPinList[i].coalitionList;
+                        for (int p = 0; p < typeChenPins.Count; p++)
+                        {
+                            var typeChenPin = typeChenPins[p].Clone();
+                            if (typeChenPin.mn > 1 && typeChenPin.isblockPack)
                             {
-                                for (int k = 0; k < tmpCutLine.Count; k++)
+                                typeChenPin.X = typeChenPinList[i].X + typeChenPin.X;
+                                typeChenPin.Y = typeChenPinList[i].Y + typeChenPin.Y;
+                                IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin);
+                                for (int k = 0; k < cutLine.Count; k++)
                                 {
-                                    CutLine tmpLine = tmpCutLine[k];
-                                    CutLine line = new CutLine()
-                                    {
-                                        startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
-                                        endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
-                                    };
-                                    insideCutLine.Add(line);
+                                    insideCutLine.Add(cutLine[k]);
+                                    e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
                                 }
                             }
                         }
-                        else if (typeChenPinList[i].mn > 1 && typeChenPinList[i].isblockPack)
+
+                        var tmpCutLine = typeChenPinList[i].beisCutLine;
+                        if (tmpCutLine != null && tmpCutLine.Count > 0)
                         {
-                            var typeChenPin = typeChenPinList[i];
-                            IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin);
-                            for (int k = 0; k < cutLine.Count; k++)
+                            for (int k = 0; k < tmpCutLine.Count; k++)
                             {
-                                insideCutLine.Add(cutLine[k]);
-                                e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
+                                CutLine tmpLine = tmpCutLine[k];
+                                CutLine line = new CutLine()
+                                {
+                                    startPoint = new CPoint { X = tmpLine.startPoint.X + typeChenPinList[i].X, Y = tmpLine.startPoint.Y + typeChenPinList[i].Y },
+                                    endPoint = new CPoint { X = tmpLine.endPoint.X + typeChenPinList[i].X, Y = tmpLine.endPoint.Y + typeChenPinList[i].Y }
+                                };
+                                insideCutLine.Add(line);
                             }
+                        }
+                    }
+                    else if (typeChenPinList[i].mn > 1 && typeChenPinList[i].isblockPack)
+                    {
+                        var typeChenPin = typeChenPinList[i];
+                        IList<CutLine> cutLine = LogicHelper.GetMnCutLine(typeChenPin, typeChenPin.m, typeChenPin.n, typeChenPin.Width, typeChenPin.Height, mnMargin);
+                        for (int k = 0; k < cutLine.Count; k++)
+                        {
+                            insideCutLine.Add(cutLine[k]);
+                            e.Graphics.DrawLine(donepen, cutLine[k].startPoint.X, cutLine[k].startPoint.Y, cutLine[k].endPoint.X, cutLine[k].endPoint.Y);
                         }
                     }
                 }
@@ -475,6 +477,7 @@ namespace MiriZo
                                 Corner rightDown = cornerList.rightDownCorner;
                                 e.Graphics.DrawLine(pen, rightDown.rowLine.startPoint.X, rightDown.rowLine.startPoint.Y, rightDown.rowLine.endPoint.X, rightDown.rowLine.endPoint.Y);
                                 e.Graphics.DrawLine(pen, rightDown.cellLine.startPoint.X, rightDown.cellLine.startPoint.Y, rightDown.cellLine.endPoint.X, rightDown.cellLine.endPoint.Y);
+                                pen.Dispose();
                             }
                             if (eType == eTypeControl.单张)
                             {
@@ -1999,6 +2002,7 @@ namespace MiriZo
         {
             changeYline = false;
             changeXline = false;
+            listIndex = -1;
             ObjFromList = obj.Clone();
             guideLine.Clear();
             DrawAotoGuideLine(ObjFromList, ObjFromList.X, ObjFromList.Y);
@@ -2089,6 +2093,7 @@ namespace MiriZo
                     }
                 }
             }
+            listIndex = -1;
             pb_draw.Refresh();
         }
 
@@ -2108,6 +2113,8 @@ namespace MiriZo
                 cutlineWidth = vWidth + riging;
                 float ging = gripRectangle.height == 10 ? 10 : 0;
                 cutLinetHeight = vHeight + ging;
+                NewW = cutlineWidth;
+                NewH = cutLinetHeight;
 
                 RightDownHc.Left = Convert.ToInt16(cutlineWidth + diffXy);
                 RightDownHc.Top = Convert.ToInt16(cutLinetHeight + diffXy);
@@ -2251,6 +2258,8 @@ namespace MiriZo
                 g.DrawString(picNo.ToString(), fNumber, brushNumber, 0, 0);
                 sourceItem.picimage = picBit;
                 g.Dispose();
+                fNumber.Dispose();
+                brushNumber.Dispose();
             }
             catch (Exception e)
             {

@@ -294,6 +294,7 @@ namespace MiriZo
                         item.Oid, item.SplitIndex > 0 ? string.Format("-{0}", item.SplitIndex) : "");
                     g.DrawString(strText, font2, new SolidBrush(fColor),
                         new RectangleF(left + 20, rectangle.Top + 3, rectangle.Width - 100, 90), sf);
+                    font2.Dispose();
                 }
                 else
                 {
@@ -301,7 +302,7 @@ namespace MiriZo
                     // top, with flags in a second column at left + 110 to left + 130.
                     if (!isSource)
                     {
-                        g.DrawString((item.isBie ? "[啤]" : "[切]") + item.Oid + (item.SplitIndex > 0 ? item.SplitIndex.ToString() : ""), font1,
+                        g.DrawString((item.isBie ? "[啤]" : "[切]") + item.Oid + (item.SplitIndex > 0 ? "-" + item.SplitIndex : ""), font1,
                             new SolidBrush(ForeColor), left + 30, rectangle.Top + 5);
                         g.DrawString("尺寸:" + item.Width + "X" + item.Height, font1,
                             new SolidBrush(Color.Blue), left + 30, rectangle.Top + 25);
@@ -349,7 +350,7 @@ namespace MiriZo
                         g.DrawString("款数：" + item.mn, font1, new SolidBrush(Color.Black), left + 130,
                             rectangle.Top + 5);
                         g.DrawString((item.isBie ? "[啤]" : "[切]") + item.Oid +
-                                     (item.SplitIndex > 0 ? item.SplitIndex.ToString() : ""),
+                                     (item.SplitIndex > 0 ? "-" + item.SplitIndex : ""),
                             font1, new SolidBrush(ForeColor), left + 30, rectangle.Top + 5);
 
                         g.DrawString("订单数量:" + item.Yins, font1, new SolidBrush(Color.Red), left + 30,
@@ -438,9 +439,11 @@ namespace MiriZo
                     // Top + 12, so the 60-pixel image ends at Top + 72.
                     g.DrawImage(img,
                         new Rectangle(rectangle.X + 5, (rectangle.Height - 40) / 2 + rectangle.Top - 10, imageWidth, imageHeight));
+                    img.Dispose();
                 }
 
                 e.Graphics.DrawRectangle(Pens.Gray, rectangle.X + 5, (rectangle.Height - 40) / 2 + rectangle.Top - 10, imageWidth, imageHeight);
+                font1.Dispose();
             }
 
             base.OnPaint(e);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CYT_Model;
 using Xunit;
@@ -37,6 +38,12 @@ namespace MiriZo.Tests
             Assert.Equal("600X420", host.Field<Label>("SizeShow").Text);
             Assert.Equal(new Point(26, 6), host.Field<Label>("SizeShow").Location);
             Assert.Equal("MiriZo 600X420", host.form.Text);
+            Exception thrown = null;
+            ThreadExceptionEventHandler caught = (sender, e) => thrown = e.Exception;
+            Application.ThreadException += caught;
+            host.form.Controls.Add(new ControlDraw());
+            Application.ThreadException -= caught;
+            Assert.Null(thrown);
         }
 
         [Fact]
@@ -56,8 +63,8 @@ namespace MiriZo.Tests
             Assert.Equal(88, draw.vHeight);
             Assert.Equal(new[] { 4f, 88f, 224f, 4f }, new[] { draw.gripRectangle.X, draw.gripRectangle.Y, draw.gripRectangle.width, draw.gripRectangle.height });
             Assert.Single(draw.objItemCornerList);
-            var lines = draw.insideCutLine.Select(line => line.startPoint.X + "," + line.startPoint.Y + "-" + line.endPoint.X + "," + line.endPoint.Y).Distinct();
-            Assert.Equal(new[] { "104,4-228,4", "164,4-164,88", "168,4-168,88", "104,44-228,44", "104,48-228,48", "104,88-228,88", "104,4-104,88", "228,4-228,88" }, lines);
+            var lines = draw.insideCutLine.Select(line => line.startPoint.X + "," + line.startPoint.Y + "-" + line.endPoint.X + "," + line.endPoint.Y);
+            Assert.Equal(new[] { "104,4-228,4", "104,88-228,88", "104,4-104,88", "228,4-228,88", "164,4-164,88", "168,4-168,88", "104,44-228,44", "104,48-228,48" }, lines);
             Assert.Equal(4, draw.shiziCutLine.Count);
             Assert.True(draw.hasJiaji);
             Assert.False(draw.hasGenyang || draw.hasXianchanggense || draw.hasDandao);
@@ -70,6 +77,8 @@ namespace MiriZo.Tests
         public void PutDownSnapsToTheNearCornerAndDropsWhatDoesNotFit()
         {
             Assert.True(host.Put(Piece(1, 4, 4, 100, 50)));
+            Host.Mouse(canvas, "Down", MouseButtons.Left, 50, 20);
+            Host.Mouse(canvas, "Up", MouseButtons.Left, 50, 20);
             draw.GetObjFromList(Piece(2, 108, 6, 50, 50));
             Assert.Equal(2, draw.guideLine.Count);
             draw.DoPutDown();
@@ -163,6 +172,14 @@ namespace MiriZo.Tests
             draw.LockDragArea();
             Assert.Equal(new[] { 200f, 154f }, new[] { draw.cutlineWidth, draw.cutLinetHeight });
             Assert.True(host.Call<bool>("IsCanPutDown", draw.typeChenPinList[0], false));
+            draw.Refreash1();
+            host.Put(Piece(1, 4, 4, 200, 150));
+            host.Paint();
+            draw.LockDragArea();
+            Host.Mouse(right, "Down", MouseButtons.Left, 0, 0);
+            Host.Mouse(right, "Move", MouseButtons.Left, 50, 0);
+            Host.Mouse(right, "Up", MouseButtons.Left, 50, 0);
+            Assert.Equal(new Point(254, 158), corner.Location);
         }
 
         [Fact]
@@ -261,6 +278,12 @@ namespace MiriZo.Tests
             Assert.True((bool)processCmdKey.Invoke(draw, new object[] { new Message(), Keys.Up }));
             processCmdKey.Invoke(draw, new object[] { new Message(), Keys.Up });
             Assert.Equal(2, draw.moveObj.Y);
+            host.Menu("取消ToolStripMenuItem");
+            Assert.False((bool)processCmdKey.Invoke(draw, new object[] { new Message(), Keys.Up }));
+            host.form.PutOrder(host.list.Items[0]);
+            draw.listIndex = 0;
+            draw.Refreash1();
+            Assert.False((bool)processCmdKey.Invoke(draw, new object[] { new Message(), Keys.Up }));
         }
 
         [Fact]
