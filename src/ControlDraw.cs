@@ -216,15 +216,6 @@ namespace MiriZo
         {
             guideLine = new List<CutLine>();
             typeChenPinList = new List<TypeChenPin>();
-            CutLine firstLine = new CutLine();
-            firstLine.startPoint = new CPoint() { X = 0, Y = zhiBorder + 150 };
-            firstLine.endPoint = new CPoint() { X = MaxWidth, Y = zhiBorder + 150 };
-            CutLine secondLine = new CutLine();
-            secondLine.startPoint = new CPoint() { X = zhiBorder + 150, Y = 0 };
-            secondLine.endPoint = new CPoint() { X = zhiBorder + 150, Y = MaxHeight };
-            CutLine thirdLine = new CutLine();
-            thirdLine.startPoint = new CPoint() { X = zhiBorder * 2 + 300, Y = 0 };
-            thirdLine.endPoint = new CPoint() { X = zhiBorder * 2 + 300, Y = MaxHeight };
             pb_draw.Refresh();
         }
 
@@ -490,9 +481,8 @@ namespace MiriZo
                             //一串多片的，没有连扳 一块一块的打散的线，连片的纸样打散画出来 四角位的线
                             for (int j = 0; j < typeChenPinList[i].mnList.Count; j++)
                             {
-                                TypeChenPin typeChenPin = new TypeChenPin();
                                 // The clone keeps the stored sub-piece relative to its parent.
-                                typeChenPin = typeChenPinList[i].mnList[j].Clone();
+                                TypeChenPin typeChenPin = typeChenPinList[i].mnList[j].Clone();
                                 typeChenPin.X = typeChenPinList[i].X + typeChenPin.X;
                                 typeChenPin.Y = typeChenPinList[i].Y + typeChenPin.Y;
                                 CornerList cornerList = LogicHelper.GetNullBorderCutLine(typeChenPin, diffXy, vWidth, vHeight, eType);
@@ -524,8 +514,7 @@ namespace MiriZo
                     {
                         for (int j = 0; j < typeChenPinList[i].coalitionList.Count; j++)
                         {
-                            TypeChenPin typeChenPin = new TypeChenPin();
-                            typeChenPin = typeChenPinList[i].coalitionList[j].Clone();
+                            TypeChenPin typeChenPin = typeChenPinList[i].coalitionList[j].Clone();
                             if (typeChenPin.mn == bei)
                             {
                                 typeChenPin.X = typeChenPinList[i].X + typeChenPin.X;
@@ -558,8 +547,7 @@ namespace MiriZo
                             {
                                 for (int k = 0; k < typeChenPin.mnList.Count; k++)
                                 {
-                                    TypeChenPin typeChenPin2 = new TypeChenPin();
-                                    typeChenPin2 = typeChenPin.mnList[k].Clone();
+                                    TypeChenPin typeChenPin2 = typeChenPin.mnList[k].Clone();
                                     // The first child's sub-pieces are offset from the parent
                                     // only. Later ones also add the child's own offset.
                                     if (j == 0)
@@ -782,9 +770,8 @@ namespace MiriZo
             {
                 if (S.Contains("LR"))
                 {
-                    // The division keeps the float result. With OldW 200, Dx 10 and X 40, NewW
-                    // becomes 230 before clamping.
-                    NewW = OldW + (X - Dx) / 1;
+                    // With OldW 200, Dx 10 and X 40, NewW becomes 230 before clamping.
+                    NewW = OldW + (X - Dx);
                     // Clamps are applied in this order: MinWidth, then the fitted width, then
                     // MaxWidth. Because MaxWidth comes last, it always wins if the limits
                     // conflict.
@@ -802,7 +789,7 @@ namespace MiriZo
 
                 if (S.Contains("UD"))
                 {
-                    NewH = OldH + (Y - Dy) / 1;
+                    NewH = OldH + (Y - Dy);
                     NewH = NewH < MinHeight ? MinHeight : NewH;
                     // This is the same allowance for height, based on the grip strip height.
                     float riging = gripRectangle.height == 10 ? 10 : 0;
@@ -1443,7 +1430,6 @@ namespace MiriZo
             autoy = -1;
             // aotoDownValue is the snap distance in drawing units, and it is applied to each axis
             // on its own.
-            float autoDownviue = aotoDownValue;
 
             // Snapping needs exactly the two guide lines that DrawAotoGuideLine adds. With any
             // other count this returns false, and both outputs stay at -1.
@@ -1498,7 +1484,7 @@ namespace MiriZo
                 // If both distances are under the threshold, both axes snap. Otherwise only the
                 // near axis snaps, and the other output stays -1, which callers read as "leave
                 // unchanged".
-                if (distanceY < autoDownviue && distanceX < autoDownviue)
+                if (distanceY < aotoDownValue && distanceX < aotoDownValue)
                 {
                     canAuto = true;
                     switch (leastPointPair.movePoint.position)
@@ -1519,7 +1505,7 @@ namespace MiriZo
                             break;
                     }
                 }
-                else if (distanceY < autoDownviue)
+                else if (distanceY < aotoDownValue)
                 {
                     canAuto = true;
                     switch (leastPointPair.movePoint.position)
@@ -1538,7 +1524,7 @@ namespace MiriZo
                             break;
                     }
                 }
-                else if (distanceX < autoDownviue)
+                else if (distanceX < aotoDownValue)
                 {
                     canAuto = true;
                     switch (leastPointPair.movePoint.position)
@@ -2261,9 +2247,8 @@ namespace MiriZo
                 fNumber.Dispose();
                 brushNumber.Dispose();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var c = e.Message;
             }
         }
 

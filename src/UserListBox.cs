@@ -135,10 +135,6 @@ namespace MiriZo
 
 
             Graphics g = e.Graphics;
-            if (Focused)
-            {
-                object obj = SelectedItem;
-            }
 
 
             for (int i = 0; i < Items.Count; i++)
