@@ -260,9 +260,9 @@ namespace MiriZo
             if (typeChenPinList.Count != 0)
             {
                 gripRectangle = new GripRectangle();
-                float[] numgrip = LogicHelper.GetCreatePageSize(diffXy, gripRectangle, typeChenPinList, halfBorder, gripValue, this.printingType);   //根据来料尺寸，确定实际刀刃 加上A串的画布
-                vWidth = numgrip[0];
-                vHeight = numgrip[1];
+                float[] pageSize = LogicHelper.GetCreatePageSize(diffXy, gripRectangle, typeChenPinList, halfBorder, gripValue, this.printingType);   //根据来料尺寸，确定实际刀刃 加上A串的画布
+                vWidth = pageSize[0];
+                vHeight = pageSize[1];
                 e.Graphics.DrawRectangle(Pens.Orange, diffXy, diffXy, vWidth, vHeight);
                 e.Graphics.FillRectangle(Brushes.Gray, gripRectangle.X, gripRectangle.Y, gripRectangle.width, gripRectangle.height);
                 newCutlineWidth = vWidth;
@@ -778,10 +778,10 @@ namespace MiriZo
                     NewW = NewW < MinWidth ? MinWidth : NewW;
                     // When the grip strip is 10 wide, 10 extra units are kept. For example, with
                     // vWidth 200 and isManuWT set, the width cannot drop below 210.
-                    float riging = gripRectangle.width == 10 ? 10 : 0;
+                    float widthAllowance = gripRectangle.width == 10 ? 10 : 0;
                     if (isManuWT)
                     {
-                        NewW = NewW < vWidth + riging ? vWidth + riging : NewW;
+                        NewW = NewW < vWidth + widthAllowance ? vWidth + widthAllowance : NewW;
                     }
                     NewW = NewW > MaxWidth ? MaxWidth : NewW;
                     cutlineWidth = NewW;
@@ -792,10 +792,10 @@ namespace MiriZo
                     NewH = OldH + (Y - Dy);
                     NewH = NewH < MinHeight ? MinHeight : NewH;
                     // This is the same allowance for height, based on the grip strip height.
-                    float riging = gripRectangle.height == 10 ? 10 : 0;
+                    float heightAllowance = gripRectangle.height == 10 ? 10 : 0;
                     if (isManuWT)
                     {
-                        NewH = NewH < vHeight + riging ? vHeight + riging : NewH;
+                        NewH = NewH < vHeight + heightAllowance ? vHeight + heightAllowance : NewH;
                     }
                     NewH = NewH > MaxHeight ? MaxHeight : NewH;
                     cutLinetHeight = NewH;
@@ -1595,8 +1595,8 @@ namespace MiriZo
                         if (listIndex != i)
                         {  
                             float distance = 0;
-                            CPoint pointList = GetLeastDistancePoint(MoveObjPoint[j], typeChenPinList[i], out distance);
-                            CPointPair pointPair = new CPointPair() { movePoint = MoveObjPoint[j], matchPoint = pointList };
+                            CPoint matchPoint = GetLeastDistancePoint(MoveObjPoint[j], typeChenPinList[i], out distance);
+                            CPointPair pointPair = new CPointPair() { movePoint = MoveObjPoint[j], matchPoint = matchPoint };
                             // Each pair is a new object, so the dictionary never sees a duplicate
                             // key, even when coordinates repeat.
                             leastDistancePointDic.Add(pointPair, distance);
@@ -1605,10 +1605,10 @@ namespace MiriZo
                     // The drag area itself counts as a snap target. Its height is cut by
                     // gripValue, so with cutLinetHeight 300 and gripValue 4 the bottom edge to
                     // snap to lies at diffXy + 296.
-                    TypeChenPin tmpTyepChenPin = new TypeChenPin() { X = diffXy, Y = diffXy, Width = cutlineWidth, Height = cutLinetHeight - gripValue };
+                    TypeChenPin tmpTypeChenPin = new TypeChenPin() { X = diffXy, Y = diffXy, Width = cutlineWidth, Height = cutLinetHeight - gripValue };
                     float tmpDistance = 0;
-                    CPoint tmpPList = GetLeastDistancePoint(MoveObjPoint[j], tmpTyepChenPin, out tmpDistance);
-                    CPointPair tmpPPair = new CPointPair() { movePoint = MoveObjPoint[j], matchPoint = tmpPList };
+                    CPoint tmpMatchPoint = GetLeastDistancePoint(MoveObjPoint[j], tmpTypeChenPin, out tmpDistance);
+                    CPointPair tmpPPair = new CPointPair() { movePoint = MoveObjPoint[j], matchPoint = tmpMatchPoint };
                     leastDistancePointDic.Add(tmpPPair, tmpDistance);
                 }
                 // Strict "<" keeps the first pair found when distances tie, so corner order (左上,
@@ -1861,7 +1861,7 @@ namespace MiriZo
         private void 左旋转90ToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            if (IsCanWhil())
+            if (IsCanWhirl())
             {
 
                 // Width and height are swapped here, before Whirlfile90 is called.
@@ -1884,7 +1884,7 @@ namespace MiriZo
         private void 右旋转90ToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            if (IsCanWhil())
+            if (IsCanWhirl())
             {
                 float width = typeChenPinList[listIndex].Height;
                 typeChenPinList[listIndex].Height = typeChenPinList[listIndex].Width;
@@ -1901,9 +1901,9 @@ namespace MiriZo
         /// 判断该纸样是否能选准
         /// </summary>
         /// <returns></returns>
-        private bool IsCanWhil()
+        private bool IsCanWhirl()
         {
-            bool isment = true;
+            bool canWhirl = true;
             if (listIndex != -1)
             {
                 // Width and height are swapped to test the rotated footprint, which keeps the same
@@ -1916,13 +1916,13 @@ namespace MiriZo
                         if (k != listIndex && objViewList[j].X > typeChenPinList[k].X - zhiBorder && objViewList[j].X < (typeChenPinList[k].X + typeChenPinList[k].Width + zhiBorder)
                             && objViewList[j].Y > typeChenPinList[k].Y - zhiBorder && objViewList[j].Y < (typeChenPinList[k].Y + typeChenPinList[k].Height + zhiBorder))
                         {
-                            isment = false;
-                            return isment;
+                            canWhirl = false;
+                            return canWhirl;
                         }
                     }
                 }
             }
-            return isment;
+            return canWhirl;
         }
 
         public void DragOutSizePic(List<TypeChenPin> typeChenPinList, TypeChenPin typeChenPin)
@@ -2095,10 +2095,10 @@ namespace MiriZo
             {
                 // The drag area shrinks to the laid-out size plus 10 for a 10-unit grip strip.
                 // With vWidth 300, this gives 310.
-                float riging = gripRectangle.width == 10 ? 10 : 0;
-                cutlineWidth = vWidth + riging;
-                float ging = gripRectangle.height == 10 ? 10 : 0;
-                cutLinetHeight = vHeight + ging;
+                float widthAllowance = gripRectangle.width == 10 ? 10 : 0;
+                cutlineWidth = vWidth + widthAllowance;
+                float heightAllowance = gripRectangle.height == 10 ? 10 : 0;
+                cutLinetHeight = vHeight + heightAllowance;
                 NewW = cutlineWidth;
                 NewH = cutLinetHeight;
 

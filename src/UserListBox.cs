@@ -504,11 +504,11 @@ namespace MiriZo
             if (item.Width < item.Height)
             {
                 //利用比例计算图片宽度
-                float toppingScaling = imageHeight / item.Height;
+                float verticalScaling = imageHeight / item.Height;
                 // Tall images fill the full 60-pixel height, and the width shrinks by the same
                 // factor, leaving equal bands left and right.
                 displayHeight = imageHeight;
-                displayWidth = item.Width * toppingScaling;
+                displayWidth = item.Width * verticalScaling;
             }
 
             //当 图片没有充满或者超过缩略图设定的大小，则定位图片在中央
@@ -618,12 +618,12 @@ namespace MiriZo
             {
                 // The item is captured before the modal dialog, because mouse events during the
                 // dialog may change or clear mouseItem.
-                var removeIndex = mouseItem;
+                var removeItem = mouseItem;
                 if (MessageBox.Show("confirm to delete", "", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     // Cancel leaves the list unchanged; on OK the captured item is removed through
                     // the custom collection.
-                    Items.Remove(removeIndex);
+                    Items.Remove(removeItem);
                 }
             }
         }
